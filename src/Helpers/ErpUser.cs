@@ -1,0 +1,8 @@
+namespace DRAROTRO.HumanResources.ComunicaSegSocial.Helpers
+{
+    class ErpUser
+    {
+        public string Login { get; set; }
+        public string Pwd { get; set; }
+    }
+}
