@@ -50,11 +50,11 @@ namespace DRAROTRO.HumanResources.ComunicaSegSocial.Tests
             return page.CanGoNext();
         }
 
-        /// <summary>Signed in as demo on the Executive DEFAULT instance.</summary>
-        public static Context SignedIn()
+        /// <summary>Signed in as demo, by default on the Executive DEFAULT instance.</summary>
+        public static Context SignedIn(int product = 0, string instance = "DEFAULT")
         {
             var context = new Context(null);
-            SignIn(Page(context), "demo", "demo");
+            SignIn(Page(context, product, instance), "demo", "demo");
             return context;
         }
 

@@ -281,11 +281,8 @@ namespace DRAROTRO.HumanResources.ComunicaSegSocial.Engines
                             if (!string.IsNullOrWhiteSpace(admBEEmpresa.Categoria) && !strs.TryGetValue(admBEEmpresa.Categoria, out str))
                             {
                                 AdmBECategoriaEmpresa admBECategoriaEmpresas = this.Plataforma.Administrador.NovoMotorAdm.CategoriasEmpresas.Edita(admBEEmpresa.Categoria);
-                                if (admBECategoriaEmpresas != null)
-                                {
-                                    str = admBECategoriaEmpresas.Descricao;
-                                    strs.Add(admBEEmpresa.Categoria, str);
-                                }
+                                str = admBECategoriaEmpresas?.Descricao ?? string.Empty;
+                                strs.Add(admBEEmpresa.Categoria, str);
                             }
                             Company company = new Company()
                             {
@@ -360,7 +357,7 @@ namespace DRAROTRO.HumanResources.ComunicaSegSocial.Engines
                 if (decimal.TryParse(str, NumberStyles.AllowDecimalPoint, NumberFormatInfo.InvariantInfo, out num))
                 {
                     // decimal(78108, 0, 0, false, 4) is 7.8108, and only versions strictly above
-                    // it pass. For example, "PS.7.8108" is rejected and "7.81" is accepted.
+                    // it pass. For example, "PS.7.8108" and "7.81" are rejected and "7.82" is accepted.
                     return num > new decimal(78108, 0, 0, false, 4);
                 }
             }
