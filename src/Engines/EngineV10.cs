@@ -81,11 +81,11 @@ namespace DRAROTRO.HumanResources.ComunicaSegSocial.Engines
                 return Assembly.LoadFrom(str);
             }
             // A satellite assembly is looked for in the parent-culture folder, for example "pt"
-            // for "pt-PT", or in the culture's own folder when there is no parent. Returning null
-            // lets the normal load failure happen.
+            // for "pt-PT", or in the culture's own folder when its parent is the invariant culture
+            // (a neutral culture such as "pt"). Returning null lets the normal load failure happen.
             if (!string.IsNullOrWhiteSpace(assemblyName.CultureName))
             {
-                str = Path.Combine(this.ErpInstallPath, assemblyName.CultureInfo?.Parent?.Name ?? assemblyName.CultureInfo.Name, string.Concat(assemblyName.Name, ".dll"));
+                str = Path.Combine(this.ErpInstallPath, string.IsNullOrEmpty(assemblyName.CultureInfo.Parent.Name) ? assemblyName.CultureInfo.Name : assemblyName.CultureInfo.Parent.Name, string.Concat(assemblyName.Name, ".dll"));
                 if (File.Exists(str))
                 {
                     return Assembly.LoadFrom(str);
@@ -139,6 +139,7 @@ namespace DRAROTRO.HumanResources.ComunicaSegSocial.Engines
             // From here on, assemblies the runtime cannot find are looked for in the ERP install
             // folder. This must happen before the Drarotro platform types below are first
             // touched.
+            AppDomain.CurrentDomain.AssemblyResolve -= new ResolveEventHandler(this.AssemblyResolveHandler);
             AppDomain.CurrentDomain.AssemblyResolve += new ResolveEventHandler(this.AssemblyResolveHandler);
             return this.GetInstancesInternal(product);
         }
@@ -344,7 +345,7 @@ namespace DRAROTRO.HumanResources.ComunicaSegSocial.Engines
         public override bool IsVersionValid(string company)
         {
             decimal num;
-            DataTable dataTable = this.MotorLE(company).ConsultaDataTable("select Versao from Versao");
+            DataTable dataTable = this.MotorLE(company).DSO.ConsultaDataTable("select Versao from Versao");
             if (dataTable.Rows.Count > 0)
             {
                 string str = EngineBase.SafeType<string>(dataTable.Rows[0]["Versao"]);

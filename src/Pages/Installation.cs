@@ -52,11 +52,12 @@ namespace DRAROTRO.HumanResources.ComunicaSegSocial.Pages
         {
             // When product and instance are not shown, the product list is never loaded, so
             // SelectedProduct must already be set in Parameters or CanGoNext stops at the first
-            // check.
+            // check. The product list is bound once, so showing the page again keeps the product
+            // and instance already chosen.
             if (_context.Parameters.ShowTypeAndInstance)
             {
                 cmbProduct.DisplayMember = "DescricaoVersao";
-                cmbProduct.DataSource = _context.Engine.GetSupportedProducts().ToList();
+                cmbProduct.DataSource = cmbProduct.DataSource ?? _context.Engine.GetSupportedProducts().ToList();
             }
             else
             {

@@ -208,13 +208,15 @@ namespace AdmEngine100
 
 namespace ErpBS100
 {
-    /// <summary>One open company at a time; the engine is also its own Contexto and DSO.</summary>
+    /// <summary>One open company at a time; the engine is also its own Contexto, and queries go through DSO.</summary>
     public class ErpBS
     {
         private DataSet dados;
 
+        public ErpBS() => DSO = new ErpDSO(this);
+
         public ErpBS Contexto => this;
-        public ErpBS DSO => this;
+        public ErpDSO DSO { get; }
         public string CodEmp { get; private set; }
         public bool EmpresaAberta => dados != null;
 
@@ -234,10 +236,17 @@ namespace ErpBS100
             dados = null;
         }
 
-        public DataTable ConsultaDataTable(string sql)
+        public class ErpDSO
         {
-            var tabela = Regex.Matches(sql, @"\bFROM\s+(\w+)", RegexOptions.IgnoreCase).Cast<Match>().Last().Groups[1].Value;
-            return dados.Tables[tabela]?.Copy() ?? new DataTable(tabela);
+            private readonly ErpBS motor;
+
+            internal ErpDSO(ErpBS motor) => this.motor = motor;
+
+            public DataTable ConsultaDataTable(string sql)
+            {
+                var tabela = Regex.Matches(sql, @"\bFROM\s+(\w+)", RegexOptions.IgnoreCase).Cast<Match>().Last().Groups[1].Value;
+                return motor.dados.Tables[tabela]?.Copy() ?? new DataTable(tabela);
+            }
         }
     }
 }
