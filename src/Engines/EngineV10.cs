@@ -74,21 +74,21 @@ namespace DRAROTRO.HumanResources.ComunicaSegSocial.Engines
         {
             AssemblyName assemblyName = new AssemblyName(args.Name);
             // The first probe is the install folder root, named after the assembly.
-            string str = Path.Combine(this.ErpInstallPath, string.Concat(assemblyName.Name, ".dll"));
+            string path = Path.Combine(this.ErpInstallPath, string.Concat(assemblyName.Name, ".dll"));
             Trace.TraceInformation(string.Concat(new object[] { "Attempting to load ", assemblyName, " from  ", this.ErpInstallPath, "..." }));
-            if (File.Exists(str))
+            if (File.Exists(path))
             {
-                return Assembly.LoadFrom(str);
+                return Assembly.LoadFrom(path);
             }
             // A satellite assembly is looked for in the parent-culture folder, for example "pt"
             // for "pt-PT", or in the culture's own folder when its parent is the invariant culture
             // (a neutral culture such as "pt"). Returning null lets the normal load failure happen.
             if (!string.IsNullOrWhiteSpace(assemblyName.CultureName))
             {
-                str = Path.Combine(this.ErpInstallPath, string.IsNullOrEmpty(assemblyName.CultureInfo.Parent.Name) ? assemblyName.CultureInfo.Name : assemblyName.CultureInfo.Parent.Name, string.Concat(assemblyName.Name, ".dll"));
-                if (File.Exists(str))
+                path = Path.Combine(this.ErpInstallPath, string.IsNullOrEmpty(assemblyName.CultureInfo.Parent.Name) ? assemblyName.CultureInfo.Name : assemblyName.CultureInfo.Parent.Name, string.Concat(assemblyName.Name, ".dll"));
+                if (File.Exists(path))
                 {
-                    return Assembly.LoadFrom(str);
+                    return Assembly.LoadFrom(path);
                 }
                 Trace.TraceWarning(string.Concat("Could not find assembly ", assemblyName, "."));
             }
@@ -241,22 +241,22 @@ namespace DRAROTRO.HumanResources.ComunicaSegSocial.Engines
 
         public override IEnumerable<Company> GetCompanies(ProgressChangedEventHandler progress, CancelEventArgs cancelArgs)
         {
-            IEnumerable<AdmBEEmpresa> admBEEmpresas;
-            IEnumerable<AdmBEEmpresa> admBEEmpresas1;
-            Dictionary<string, string> strs = new Dictionary<string, string>();
+            IEnumerable<AdmBEEmpresa> userCompanies;
+            IEnumerable<AdmBEEmpresa> rhpCompanies;
+            Dictionary<string, string> categoryDescriptions = new Dictionary<string, string>();
             List<Company> companies = new List<Company>();
             try
             {
                 progress(this, new ProgressChangedEventArgs(0, "A enumerar empresas do utilizador."));
                 // ListaEmpresasUtilizador returns an untyped collection; the cast in the query
                 // makes it an IEnumerable of AdmBEEmpresa.
-                admBEEmpresas = from AdmBEEmpresa i in this.Plataforma.Administrador.NovoMotorAdm.Empresas.ListaEmpresasUtilizador(base.UserName, false) select i;
+                userCompanies = from AdmBEEmpresa i in this.Plataforma.Administrador.NovoMotorAdm.Empresas.ListaEmpresasUtilizador(base.UserName, false) select i;
                 if (cancelArgs.Cancel)
                 {
                     throw new OperationCanceledException();
                 }
                 progress(this, new ProgressChangedEventArgs(20, "A enumerar empresas com módulo de Contabilidade."));
-                admBEEmpresas1 = from AdmBEEmpresa i in this.Plataforma.Administrador.NovoMotorAdm.Empresas.ListaEmpresasAplicacao("RHP", false) select i;
+                rhpCompanies = from AdmBEEmpresa i in this.Plataforma.Administrador.NovoMotorAdm.Empresas.ListaEmpresasAplicacao("RHP", false) select i;
                 progress(this, new ProgressChangedEventArgs(30, "A construir lista de empresas."));
                 if (cancelArgs.Cancel)
                 {
@@ -264,40 +264,40 @@ namespace DRAROTRO.HumanResources.ComunicaSegSocial.Engines
                 }
                 // The user's company list is enumerated here, then again by the loop. The RHP list
                 // is searched once for every user company.
-                int count = admBEEmpresas.Count<AdmBEEmpresa>();
-                int num = new int();
-                using (IEnumerator<AdmBEEmpresa> enumerator = admBEEmpresas.GetEnumerator())
+                int count = userCompanies.Count<AdmBEEmpresa>();
+                int read = new int();
+                using (IEnumerator<AdmBEEmpresa> enumerator = userCompanies.GetEnumerator())
                 {
                     while (enumerator.MoveNext())
                     {
                         AdmBEEmpresa admBEEmpresa = enumerator.Current;
                         // A company is listed only if the user may use it and it also has the RHP
                         // application. Matching is by Identificador.
-                        if (admBEEmpresas1.Any<AdmBEEmpresa>((AdmBEEmpresa i) => i.Identificador == admBEEmpresa.Identificador))
+                        if (rhpCompanies.Any<AdmBEEmpresa>((AdmBEEmpresa i) => i.Identificador == admBEEmpresa.Identificador))
                         {
-                            string str = string.Empty;
+                            string categoryDescription = string.Empty;
                             // Category descriptions are cached per category code, so each category
                             // is looked up at most once. If the category is blank or cannot be
                             // found, Categoria stays empty.
-                            if (!string.IsNullOrWhiteSpace(admBEEmpresa.Categoria) && !strs.TryGetValue(admBEEmpresa.Categoria, out str))
+                            if (!string.IsNullOrWhiteSpace(admBEEmpresa.Categoria) && !categoryDescriptions.TryGetValue(admBEEmpresa.Categoria, out categoryDescription))
                             {
-                                AdmBECategoriaEmpresa admBECategoriaEmpresas = this.Plataforma.Administrador.NovoMotorAdm.CategoriasEmpresas.Edita(admBEEmpresa.Categoria);
-                                str = admBECategoriaEmpresas?.Descricao ?? string.Empty;
-                                strs.Add(admBEEmpresa.Categoria, str);
+                                AdmBECategoriaEmpresa category = this.Plataforma.Administrador.NovoMotorAdm.CategoriasEmpresas.Edita(admBEEmpresa.Categoria);
+                                categoryDescription = category?.Descricao ?? string.Empty;
+                                categoryDescriptions.Add(admBEEmpresa.Categoria, categoryDescription);
                             }
                             Company company = new Company()
                             {
                                 Codigo = admBEEmpresa.Identificador,
                                 Descricao = admBEEmpresa.IDNome,
-                                Categoria = str
+                                Categoria = categoryDescription
                             };
                             companies.Add(company);
                         }
-                        num++;
+                        read++;
                         // Progress runs from 30 to 100 in step with the companies read. With count
                         // 4, after the second company it reports 30 + 2*70/4 = 65. If the user has
                         // no companies the loop never runs, so count is never used as a divisor.
-                        progress(this, new ProgressChangedEventArgs(30 + (num * 70 / count), "A construir lista de empresas."));
+                        progress(this, new ProgressChangedEventArgs(30 + (read * 70 / count), "A construir lista de empresas."));
                         if (!cancelArgs.Cancel)
                         {
                             continue;
@@ -332,34 +332,34 @@ namespace DRAROTRO.HumanResources.ComunicaSegSocial.Engines
 
         public override Version GetValidationVersion()
         {
-            string str = Path.Combine(this.ErpInstallPath, "RhpBS100.dll");
-            if (File.Exists(str))
+            string path = Path.Combine(this.ErpInstallPath, "RhpBS100.dll");
+            if (File.Exists(path))
             {
                 // The version comes from the HR business DLL in the install folder. Without that
                 // file, the base class answer is used.
-                return new Version(FileVersionInfo.GetVersionInfo(str).FileVersion);
+                return new Version(FileVersionInfo.GetVersionInfo(path).FileVersion);
             }
             return base.GetValidationVersion();
         }
 
         public override bool IsVersionValid(string company)
         {
-            decimal num;
+            decimal version;
             DataTable dataTable = this.MotorLE(company).DSO.ConsultaDataTable("select Versao from Versao");
             if (dataTable.Rows.Count > 0)
             {
-                string str = EngineBase.SafeType<string>(dataTable.Rows[0]["Versao"]);
+                string versionText = EngineBase.SafeType<string>(dataTable.Rows[0]["Versao"]);
                 // Versions may carry a "PS." prefix, which is stripped before parsing. Parsing
                 // uses the invariant culture with a dot as the decimal point.
-                if (str.StartsWith("PS."))
+                if (versionText.StartsWith("PS."))
                 {
-                    str = str.Remove(0, 3);
+                    versionText = versionText.Remove(0, 3);
                 }
-                if (decimal.TryParse(str, NumberStyles.AllowDecimalPoint, NumberFormatInfo.InvariantInfo, out num))
+                if (decimal.TryParse(versionText, NumberStyles.AllowDecimalPoint, NumberFormatInfo.InvariantInfo, out version))
                 {
                     // decimal(78108, 0, 0, false, 4) is 7.8108, and only versions strictly above
                     // it pass. For example, "PS.7.8108" and "7.81" are rejected and "7.82" is accepted.
-                    return num > new decimal(78108, 0, 0, false, 4);
+                    return version > new decimal(78108, 0, 0, false, 4);
                 }
             }
             // This is reached when there is no Versao row or the value does not parse as a
