@@ -44,7 +44,6 @@ namespace DRAROTRO.HumanResources.ComunicaSegSocial.Engines
 
         private ErpBS100.ErpBS MotorLE(string empresa)
         {
-            ErpBS100.ErpBS motor;
             if (base.Motor != null)
             {
                 // There is only one open company at a time. If a different company is asked for,
@@ -63,10 +62,9 @@ namespace DRAROTRO.HumanResources.ComunicaSegSocial.Engines
             {
                 base.Motor = new ErpBS100.ErpBS();
             }
-            motor = base.Motor;
             // This opens the company with the credentials stored by ValidateLogin, so
             // ValidateLogin must have succeeded before any method that reaches MotorLE.
-            motor.AbreEmpresaTrabalho((EnumTipoPlataforma)Enums.ToIntPlatFormType(base.Product.LinhaProduto), empresa, base.UserName, base.Password, (StdBETransaccao)null, base.Instance, true);
+            base.Motor.AbreEmpresaTrabalho((EnumTipoPlataforma)Enums.ToIntPlatFormType(base.Product.LinhaProduto), empresa, base.UserName, base.Password, null, base.Instance, true);
             return base.Motor;
         }
 
@@ -75,7 +73,7 @@ namespace DRAROTRO.HumanResources.ComunicaSegSocial.Engines
             AssemblyName assemblyName = new AssemblyName(args.Name);
             // The first probe is the install folder root, named after the assembly.
             string path = Path.Combine(this.ErpInstallPath, string.Concat(assemblyName.Name, ".dll"));
-            Trace.TraceInformation(string.Concat(new object[] { "Attempting to load ", assemblyName, " from  ", this.ErpInstallPath, "..." }));
+            Trace.TraceInformation(string.Concat("Attempting to load ", assemblyName, " from  ", this.ErpInstallPath, "..."));
             if (File.Exists(path))
             {
                 return Assembly.LoadFrom(path);
@@ -152,13 +150,13 @@ namespace DRAROTRO.HumanResources.ComunicaSegSocial.Engines
             if (product.LinhaProduto == Enums.LinhaProdutos.lpProfissional)
             {
                 return (
-                    from l in Drarotro.Platform.Runtime.RuntimeConfiguration.Platform(new Drarotro.Platform.Runtime.RuntimeConfiguration.EnumPlatformType?(Drarotro.Platform.Runtime.RuntimeConfiguration.EnumPlatformType.Professional)).Instances
+                    from l in Drarotro.Platform.Runtime.RuntimeConfiguration.Platform(Drarotro.Platform.Runtime.RuntimeConfiguration.EnumPlatformType.Professional).Instances
                     select l.Name).ToArray();
             }
             if (product.LinhaProduto == Enums.LinhaProdutos.lpEmpresarial)
             {
                 return (
-                    from l in Drarotro.Platform.Runtime.RuntimeConfiguration.Platform(new Drarotro.Platform.Runtime.RuntimeConfiguration.EnumPlatformType?(Drarotro.Platform.Runtime.RuntimeConfiguration.EnumPlatformType.Executive)).Instances
+                    from l in Drarotro.Platform.Runtime.RuntimeConfiguration.Platform(Drarotro.Platform.Runtime.RuntimeConfiguration.EnumPlatformType.Executive).Instances
                     select l.Name).ToArray();
             }
             return null;
@@ -182,13 +180,12 @@ namespace DRAROTRO.HumanResources.ComunicaSegSocial.Engines
             try
             {
                 Trace.TraceInformation("A aceder à plataforma...");
-                EnumTipoPlataforma toIntPlatFormType = (EnumTipoPlataforma)Enums.ToIntPlatFormType(base.Product.LinhaProduto);
-                this.Plataforma.AbrePlataforma(toIntPlatFormType, this.confApl);
+                this.Plataforma.AbrePlataforma((EnumTipoPlataforma)Enums.ToIntPlatFormType(base.Product.LinhaProduto), this.confApl);
                 if (!this.Plataforma.Inicializada)
                 {
                     throw new Exception("Plataforma não inicializada.");
                 }
-                Trace.TraceInformation("Tipo de Ambiente = {0}", new object[] { this.Plataforma.Contexto.TipoAmbiente });
+                Trace.TraceInformation("Tipo de Ambiente = {0}", this.Plataforma.Contexto.TipoAmbiente);
                 Trace.TraceInformation("Plataforma OK.");
                 Trace.TraceInformation("Verificação de utilizador.");
                 if (WinAuth)
@@ -202,8 +199,7 @@ namespace DRAROTRO.HumanResources.ComunicaSegSocial.Engines
                         throw new Exception("Não existe utilizador DRAROTRO associado ao utilizador atual.");
                     }
                     user = stdBELoginDrarotro.Utilizador;
-                    pwd = stdBELoginDrarotro.Password;
-                    pwd = this.Plataforma.Criptografia.Descripta(pwd, 20);
+                    pwd = this.Plataforma.Criptografia.Descripta(stdBELoginDrarotro.Password, 20);
                 }
                 switch (this.Plataforma.Administrador.MotorAdm.Utilizadores.Login(user, pwd, false))
                 {
@@ -241,8 +237,6 @@ namespace DRAROTRO.HumanResources.ComunicaSegSocial.Engines
 
         public override IEnumerable<Company> GetCompanies(ProgressChangedEventHandler progress, CancelEventArgs cancelArgs)
         {
-            IEnumerable<AdmBEEmpresa> userCompanies;
-            IEnumerable<AdmBEEmpresa> rhpCompanies;
             Dictionary<string, string> categoryDescriptions = new Dictionary<string, string>();
             List<Company> companies = new List<Company>();
             try
@@ -250,13 +244,13 @@ namespace DRAROTRO.HumanResources.ComunicaSegSocial.Engines
                 progress(this, new ProgressChangedEventArgs(0, "A enumerar empresas do utilizador."));
                 // ListaEmpresasUtilizador returns an untyped collection; the cast in the query
                 // makes it an IEnumerable of AdmBEEmpresa.
-                userCompanies = from AdmBEEmpresa i in this.Plataforma.Administrador.NovoMotorAdm.Empresas.ListaEmpresasUtilizador(base.UserName, false) select i;
+                IEnumerable<AdmBEEmpresa> userCompanies = from AdmBEEmpresa i in this.Plataforma.Administrador.NovoMotorAdm.Empresas.ListaEmpresasUtilizador(base.UserName, false) select i;
                 if (cancelArgs.Cancel)
                 {
                     throw new OperationCanceledException();
                 }
                 progress(this, new ProgressChangedEventArgs(20, "A enumerar empresas com módulo de Contabilidade."));
-                rhpCompanies = from AdmBEEmpresa i in this.Plataforma.Administrador.NovoMotorAdm.Empresas.ListaEmpresasAplicacao("RHP", false) select i;
+                IEnumerable<AdmBEEmpresa> rhpCompanies = from AdmBEEmpresa i in this.Plataforma.Administrador.NovoMotorAdm.Empresas.ListaEmpresasAplicacao("RHP", false) select i;
                 progress(this, new ProgressChangedEventArgs(30, "A construir lista de empresas."));
                 if (cancelArgs.Cancel)
                 {
@@ -264,44 +258,38 @@ namespace DRAROTRO.HumanResources.ComunicaSegSocial.Engines
                 }
                 // The user's company list is enumerated here, then again by the loop. The RHP list
                 // is searched once for every user company.
-                int count = userCompanies.Count<AdmBEEmpresa>();
-                int read = new int();
-                using (IEnumerator<AdmBEEmpresa> enumerator = userCompanies.GetEnumerator())
+                int count = userCompanies.Count();
+                int read = 0;
+                foreach (AdmBEEmpresa admBEEmpresa in userCompanies)
                 {
-                    while (enumerator.MoveNext())
+                    // A company is listed only if the user may use it and it also has the RHP
+                    // application. Matching is by Identificador.
+                    if (rhpCompanies.Any(i => i.Identificador == admBEEmpresa.Identificador))
                     {
-                        AdmBEEmpresa admBEEmpresa = enumerator.Current;
-                        // A company is listed only if the user may use it and it also has the RHP
-                        // application. Matching is by Identificador.
-                        if (rhpCompanies.Any<AdmBEEmpresa>((AdmBEEmpresa i) => i.Identificador == admBEEmpresa.Identificador))
+                        string categoryDescription = string.Empty;
+                        // Category descriptions are cached per category code, so each category
+                        // is looked up at most once. If the category is blank or cannot be
+                        // found, Categoria stays empty.
+                        if (!string.IsNullOrWhiteSpace(admBEEmpresa.Categoria) && !categoryDescriptions.TryGetValue(admBEEmpresa.Categoria, out categoryDescription))
                         {
-                            string categoryDescription = string.Empty;
-                            // Category descriptions are cached per category code, so each category
-                            // is looked up at most once. If the category is blank or cannot be
-                            // found, Categoria stays empty.
-                            if (!string.IsNullOrWhiteSpace(admBEEmpresa.Categoria) && !categoryDescriptions.TryGetValue(admBEEmpresa.Categoria, out categoryDescription))
-                            {
-                                AdmBECategoriaEmpresa category = this.Plataforma.Administrador.NovoMotorAdm.CategoriasEmpresas.Edita(admBEEmpresa.Categoria);
-                                categoryDescription = category?.Descricao ?? string.Empty;
-                                categoryDescriptions.Add(admBEEmpresa.Categoria, categoryDescription);
-                            }
-                            Company company = new Company()
-                            {
-                                Codigo = admBEEmpresa.Identificador,
-                                Descricao = admBEEmpresa.IDNome,
-                                Categoria = categoryDescription
-                            };
-                            companies.Add(company);
+                            AdmBECategoriaEmpresa category = this.Plataforma.Administrador.NovoMotorAdm.CategoriasEmpresas.Edita(admBEEmpresa.Categoria);
+                            categoryDescription = category?.Descricao ?? string.Empty;
+                            categoryDescriptions.Add(admBEEmpresa.Categoria, categoryDescription);
                         }
-                        read++;
-                        // Progress runs from 30 to 100 in step with the companies read. With count
-                        // 4, after the second company it reports 30 + 2*70/4 = 65. If the user has
-                        // no companies the loop never runs, so count is never used as a divisor.
-                        progress(this, new ProgressChangedEventArgs(30 + (read * 70 / count), "A construir lista de empresas."));
-                        if (!cancelArgs.Cancel)
+                        companies.Add(new Company()
                         {
-                            continue;
-                        }
+                            Codigo = admBEEmpresa.Identificador,
+                            Descricao = admBEEmpresa.IDNome,
+                            Categoria = categoryDescription
+                        });
+                    }
+                    read++;
+                    // Progress runs from 30 to 100 in step with the companies read. With count
+                    // 4, after the second company it reports 30 + 2*70/4 = 65. If the user has
+                    // no companies the loop never runs, so count is never used as a divisor.
+                    progress(this, new ProgressChangedEventArgs(30 + (read * 70 / count), "A construir lista de empresas."));
+                    if (cancelArgs.Cancel)
+                    {
                         throw new OperationCanceledException();
                     }
                 }
@@ -344,7 +332,6 @@ namespace DRAROTRO.HumanResources.ComunicaSegSocial.Engines
 
         public override bool IsVersionValid(string company)
         {
-            decimal version;
             DataTable dataTable = this.MotorLE(company).DSO.ConsultaDataTable("select Versao from Versao");
             if (dataTable.Rows.Count > 0)
             {
@@ -355,11 +342,11 @@ namespace DRAROTRO.HumanResources.ComunicaSegSocial.Engines
                 {
                     versionText = versionText.Remove(0, 3);
                 }
-                if (decimal.TryParse(versionText, NumberStyles.AllowDecimalPoint, NumberFormatInfo.InvariantInfo, out version))
+                if (decimal.TryParse(versionText, NumberStyles.AllowDecimalPoint, NumberFormatInfo.InvariantInfo, out decimal version))
                 {
-                    // decimal(78108, 0, 0, false, 4) is 7.8108, and only versions strictly above
-                    // it pass. For example, "PS.7.8108" and "7.81" are rejected and "7.82" is accepted.
-                    return version > new decimal(78108, 0, 0, false, 4);
+                    // Only versions strictly above 7.8108 pass. For example, "PS.7.8108" and "7.81"
+                    // are rejected and "7.82" is accepted.
+                    return version > 7.8108m;
                 }
             }
             // This is reached when there is no Versao row or the value does not parse as a
@@ -436,8 +423,7 @@ namespace DRAROTRO.HumanResources.ComunicaSegSocial.Engines
             // culture. Only the date part is used, so any time of day is dropped.
             sql = String.Format(sql, periodoReferencia.Date.ToString("yyyy-MM-dd"));
 
-            var employees = GetData<Employee>(company, sql).ToList();
-            return employees;
+            return GetData<Employee>(company, sql).ToList();
         }
     }
 }
