@@ -16,7 +16,7 @@ namespace DRAROTRO.HumanResources.ComunicaSegSocial.Pages
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.TextBox txtUserName;
-        private System.Windows.Forms.Label cmbLogin;
+        private System.Windows.Forms.Label lblLogin;
         private System.Windows.Forms.Label lblPassword;
         private System.Windows.Forms.TextBox txtPassword;
         private System.Windows.Forms.CheckBox chkWinAuth;
@@ -52,7 +52,7 @@ namespace DRAROTRO.HumanResources.ComunicaSegSocial.Pages
             chkWinAuth = new CheckBox();
             label2 = new Label();
             txtUserName = new TextBox();
-            cmbLogin = new Label();
+            lblLogin = new Label();
             lblPassword = new Label();
             txtPassword = new TextBox();
             groupInstallation = new Panel();
@@ -135,14 +135,14 @@ namespace DRAROTRO.HumanResources.ComunicaSegSocial.Pages
             txtUserName.Size = new Size(152, 21);
             txtUserName.TabIndex = 7;
             // 
-            // cmbLogin
+            // lblLogin
             // 
-            cmbLogin.AutoSize = true;
-            cmbLogin.Location = new Point(47, 50);
-            cmbLogin.Name = "cmbLogin";
-            cmbLogin.Size = new Size(55, 13);
-            cmbLogin.TabIndex = 6;
-            cmbLogin.Text = "Utilizador:";
+            lblLogin.AutoSize = true;
+            lblLogin.Location = new Point(47, 50);
+            lblLogin.Name = "lblLogin";
+            lblLogin.Size = new Size(55, 13);
+            lblLogin.TabIndex = 6;
+            lblLogin.Text = "Utilizador:";
             // 
             // lblPassword
             // 
@@ -180,7 +180,7 @@ namespace DRAROTRO.HumanResources.ComunicaSegSocial.Pages
             groupUser.Controls.Add(txtPassword);
             groupUser.Controls.Add(chkWinAuth);
             groupUser.Controls.Add(lblPassword);
-            groupUser.Controls.Add(cmbLogin);
+            groupUser.Controls.Add(lblLogin);
             groupUser.Controls.Add(txtUserName);
             groupUser.Dock = DockStyle.Top;
             groupUser.Location = new Point(8, 126);

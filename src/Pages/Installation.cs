@@ -12,7 +12,7 @@ namespace DRAROTRO.HumanResources.ComunicaSegSocial.Pages
         {
             InitializeComponent();
             txtUserName.Text = Environment.UserName;
-            label1.Text = $@"Selecione a linha do ERP DRAROTRO v10 e a instância a utilizar.";
+            label1.Text = @"Selecione a linha do ERP DRAROTRO v10 e a instância a utilizar.";
         }
 
         /// <summary>
